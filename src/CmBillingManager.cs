@@ -22,6 +22,11 @@ public class CmBillingManager : MonoBehaviour
 		}
 	}
 
+	void Awake()
+	{
+		InitBillingManager();
+	}
+
 	void Update()
 	{
 	}
@@ -45,6 +50,7 @@ public class CmBillingManager : MonoBehaviour
 
 	public void MoreGame()
 	{
+		Mv360Android.Instance.ShowMoreGames();
 	}
 	
 	public void ShowInterstitial(){
@@ -61,6 +67,7 @@ public class CmBillingManager : MonoBehaviour
 	
 	public void ExitGame()
 	{
+		Mv360Android.Instance.DestroyApp();
 		Application.Quit();
 	}
 
@@ -77,6 +84,7 @@ public class CmBillingManager : MonoBehaviour
 	
 	private void InitializeApp()
 	{
+		Mv360Android.Instance.InitializeApp();
 		Mv360Android.Instance.ShowAdvertisement((int)(Screen.height * TopPercent), DebugMode);
 	}
 	
