@@ -11,7 +11,7 @@ public class Mv360Android : MonoBehaviour {
     public static Mv360Android Instance {
         get {
             if (_instance == null) {
-                _instance = new Mv360Android();
+                _instance = new GameObject("Mv360Android").AddComponent<Mv360Android>();
             }
             return _instance;
         }

@@ -10,6 +10,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
+#pragma warning disable CS0660, CS0661 // only == follows Unity's null rule; Equals stays by reference
 	public class Object
 	{
 		public string name;
@@ -31,7 +32,26 @@ namespace UnityEngine
 		{
 			if (obj != null) Engine.destroys.Add(((GameObject)obj, Time.time + t));
 		}
+
+		/// <summary>
+		/// As in Unity, a component made with new instead of AddComponent has no object behind it and equals null.
+		/// </summary>
+		public static bool operator ==(Object a, Object b)
+		{
+			return ReferenceEquals(Live(a), Live(b));
+		}
+
+		public static bool operator !=(Object a, Object b)
+		{
+			return !(a == b);
+		}
+
+		static Object Live(Object obj)
+		{
+			return obj is Component component && ReferenceEquals(component.gameObject, null) ? null : obj;
+		}
 	}
+#pragma warning restore CS0660, CS0661
 
 	public class GameObject : Object
 	{

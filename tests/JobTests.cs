@@ -74,6 +74,7 @@ public class JobTests : IDisposable
 		string output = Run("load 0", "wait 0.1");
 		Assert.Equal(Enumerable.Range(1, 19), Progress());
 		Assert.Matches("(?s)initializeApp.*showAdvertisement", output);
+		Assert.Same(Mv360Android.Instance, Mv360Android.Instance);
 
 		// A save without Mission1Score: the values before it load, the rest stay as they were.
 		File.WriteAllLines(ES2.path, File.ReadAllLines(ES2.path).Where(line => !line.StartsWith("Mission1Score=")));
