@@ -102,8 +102,7 @@ public class ReadyButton : MonoBehaviour {
             // nothing changes. Each upgrade adds 10 health.
             if (GameState.FirstPlayerFlag == 11) return;
             GameState.shuijingNumber -= GameState.NeedshujiNumber[GameState.FirstPlayerFlag];
-            int temp = GameState.shuijingNumber;
-            if (temp < 0)
+            if (GameState.shuijingNumber < 0)
             {
                 GameState.shuijingNumber += GameState.NeedshujiNumber[GameState.FirstPlayerFlag];
                 return;
@@ -116,8 +115,7 @@ public class ReadyButton : MonoBehaviour {
         {
             if (GameState.SecondPlayerFlag == 11) return;
             GameState.shuijingNumber -= GameState.NeedshujiNumber[GameState.SecondPlayerFlag];
-            int temp = GameState.shuijingNumber;
-            if (temp < 0)
+            if (GameState.shuijingNumber < 0)
             {
                 GameState.shuijingNumber += GameState.NeedshujiNumber[GameState.SecondPlayerFlag];
                 return;
@@ -127,8 +125,7 @@ public class ReadyButton : MonoBehaviour {
         }else{
             if (GameState.ThirdPlayerFlag == 11) return;
             GameState.shuijingNumber -= GameState.NeedshujiNumber[GameState.ThirdPlayerFlag];
-            int temp = GameState.shuijingNumber;
-            if (temp < 0)
+            if (GameState.shuijingNumber < 0)
             {
                 GameState.shuijingNumber += GameState.NeedshujiNumber[GameState.ThirdPlayerFlag];
                 return;
