@@ -177,10 +177,10 @@ public class Boss10Contr : MonoBehaviour {
 				if(GameState.IsLive){
 					getPlayer = GameObject.FindGameObjectWithTag("RealPlayer1");//获取玩家
 					Transform player=getPlayer.transform;
-					// 57.29578 converts radians to degrees. Example: dy 2 and dx -2 give -45°, so
+					// Mathf.Rad2Deg converts radians to degrees. Example: dy 2 and dx -2 give -45°, so
 					// angle is 45. With dx 0 the division is infinite, Atan gives 90° and angle is
 					// 0.
-					angle=57.29578f*Mathf.Atan((this.transform.position.y-player.position.y)/(this.transform.position.x-player.position.x));
+					angle=Mathf.Rad2Deg*Mathf.Atan((this.transform.position.y-player.position.y)/(this.transform.position.x-player.position.x));
 					if(angle<0){
 						angle=90.0f-Mathf.Abs(angle);
 					}
@@ -192,7 +192,7 @@ public class Boss10Contr : MonoBehaviour {
 					
 					// Side aims are measured from x-0.5 (used for the bullet at -0.4) and x+0.5
 					// (used for the bullet at 0.6).
-					angle1=57.29578f*Mathf.Atan((this.transform.position.y-player.position.y)/(this.transform.position.x-0.5f-player.position.x));
+					angle1=Mathf.Rad2Deg*Mathf.Atan((this.transform.position.y-player.position.y)/(this.transform.position.x-0.5f-player.position.x));
 					if(angle1<0){
 						angle1=90.0f-Mathf.Abs(angle1);
 					}
@@ -202,7 +202,7 @@ public class Boss10Contr : MonoBehaviour {
 					Quaternion q2=Quaternion.identity;
 					q2.eulerAngles=new Vector3(0,0,angle1);
 					
-					angle2=57.29578f*Mathf.Atan((this.transform.position.y-player.position.y)/(this.transform.position.x+0.5f-player.position.x));
+					angle2=Mathf.Rad2Deg*Mathf.Atan((this.transform.position.y-player.position.y)/(this.transform.position.x+0.5f-player.position.x));
 					if(angle2<0){
 						angle2=90.0f-Mathf.Abs(angle2);
 					}

@@ -226,6 +226,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float Rad2Deg = 57.29578f;
+
 		public static float Atan(float f) { return (float)System.Math.Atan(f); }
 		public static float Abs(float f) { return System.Math.Abs(f); }
 	}
