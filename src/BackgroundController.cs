@@ -3,25 +3,25 @@ using UnityEngine;
 public class BackgroundController : MonoBehaviour
 {
 	//private instance variables 
-	private Transform mTransfrom;
+	private Transform mTransform;
 	private Vector3 mOffset;
 	//public variable	
 	public float Speed;
 
 	void Start ()
 	{
-		mTransfrom = transform;
+		mTransform = transform;
 	}
 	
 	void Update ()
 	{
 		//math to move the background mesh 
 		mOffset = Time.deltaTime * Speed * Vector3.up;
-		mTransfrom.Translate (mOffset);
+		mTransform.Translate (mOffset);
 		// Once world y passes 8.7, it jumps to local y -17.06, which also resets x and z to zero.
-		if (mTransfrom.position.y > 8.7f) {
+		if (mTransform.position.y > 8.7f) {
 			mOffset = new Vector3 (0, -17.06f, 0);
-			mTransfrom.localPosition = mOffset;
+			mTransform.localPosition = mOffset;
 		}	
 	}
 }
