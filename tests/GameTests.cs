@@ -8,11 +8,11 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job driven as a player would: the example's scenes, its commands and its frames.
+/// Each screen driven as a player would: the example's scenes, its commands and its frames.
 /// </summary>
-public class JobTests : IDisposable
+public class GameTests : IDisposable
 {
-	public JobTests()
+	public GameTests()
 	{
 		ES2.path = Path.GetTempFileName();
 		GameState.IsPause = false;
